@@ -109,9 +109,10 @@ public class FreeGoldManager : MonoBehaviour {
 	// This method is subscribe to event OnRestart of Clock Manager Script
 	void OnClockStarts () {
 		FilesOperations.SaveHourRewardClockRunning (true);
-		// Delay is whole hours times 3630, so a 1-hour clock gives 3630 and a 2-hour clock gives
-		// 7260; minutes in totalTime are dropped.
-		NotificationsManager.CreateNotification ("FreeHourReward", SentencesReader.instance.Translation (94), SentencesReader.instance.Translation (95), clock.totalTime.Hours * 3630);
+		// Shows the wait at once, so the reward can't be claimed again while the clock runs.
+		FreeReward (true);
+		// Comes when the clock ends.
+		NotificationsManager.CreateNotification ("FreeHourReward", SentencesReader.instance.Translation (94), SentencesReader.instance.Translation (95), (int) clock.totalTime.TotalSeconds);
 	}
 
 	// This method is subscribe to event OnFinishWait of Clock Manager Script

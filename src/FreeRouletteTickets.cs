@@ -74,8 +74,8 @@ public class FreeRouletteTickets : MonoBehaviour {
 	// This method is subscribe to event OnRestart of Clock Manager Script
 	void OnClockStarts () {
 		FilesOperations.SaveDailyRewardClockRunning (true);
-		// Whole hours times 3630 plus 5, so a 24-hour clock gives 87125.
-		NotificationsManager.CreateNotification ("FreeDayReward", SentencesReader.instance.Translation (175), SentencesReader.instance.Translation (176), clock.totalTime.Hours * 3630 + 5);
+		// Five seconds after the clock ends, so a 24-hour clock gives 86405.
+		NotificationsManager.CreateNotification ("FreeDayReward", SentencesReader.instance.Translation (175), SentencesReader.instance.Translation (176), (int) clock.totalTime.TotalSeconds + 5);
 	}
 
 	// This method is subscribe to event OnFinishWait of Clock Manager Script
