@@ -56,12 +56,13 @@ namespace UnityEngine {
 			}
 		}
 
-		// One frame: Start (once), then Update, then LateUpdate on the scripts of active objects
+		// One frame: Start (once), then Update, then LateUpdate on the scripts of active objects;
+		// a script shown after the Start pass waits for the next frame's
 		public static void RunFrame () {
 			foreach (string step in new[] { "Start", "Update", "LateUpdate" })
 				foreach (GameObject o in all.ToArray ())
 					foreach (Component c in o.components.ToArray ())
-						if (o.activeSelf && c is MonoBehaviour b && (step != "Start" || !b.started)) {
+						if (o.activeSelf && c is MonoBehaviour b && b.started == (step != "Start")) {
 							b.started = true;
 							b.Call (step);
 						}
